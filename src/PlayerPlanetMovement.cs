@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public class PlayerPlanetMovement : MonoBehaviour
+{
+	/// <summary>
+	/// Start and Update are both empty.
+	/// </summary>
+	void Start ()
+    {
+		
+	}
+
+    void Update ()
+    {
+        
+    }
+}

@@ -1,0 +1,39 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public class _scrHowToPlay : MonoBehaviour
+{
+    public Sprite how1;
+    public Sprite how2;
+    public Sprite how3;
+
+    SpriteRenderer SPR;
+
+    int screen;
+
+    void Start()
+    {
+        SPR = GetComponent<SpriteRenderer>();
+        screen = 1;
+    }
+
+    void Update()
+    {
+        if (Input.GetKeyDown(KeyCode.Space))
+        {
+            // Space moves through screens 1 to 3. A press on screen 3 returns to the title scene.
+            if (screen < 3)
+                screen += 1;
+            else
+                SceneManager.LoadScene("Tittle");
+        }
+
+        if (screen == 1)
+            SPR.sprite = how1;
+        else if (screen == 2)
+            SPR.sprite = how2;
+        else if (screen == 3)
+            SPR.sprite = how3;
+
+    }
+}
