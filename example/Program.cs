@@ -73,19 +73,18 @@ public static class Program
         foreach (GameObject o in Engine.objects)
         {
             string line = $"  {o.name}: position ({F(o.transform.position.x)}, {F(o.transform.position.y)}) scale.x {F(o.transform.localScale.x)}";
-            SpriteRenderer sprite = o.GetComponent<SpriteRenderer>();
-            if (sprite != null)
+            if (o.GetComponent<SpriteRenderer>() is SpriteRenderer sprite)
                 line += $" sprite {sprite.sprite?.name} alpha {Math.Round(sprite.color.a * 255)}";
-            if (o.GetComponent<_scrBiome>() != null)
-                line += " humidity " + F(o.GetComponent<_scrBiome>().Umidade);
-            if (o.GetComponent<AudioSource>() != null)
-                line += $" volume {F(o.GetComponent<AudioSource>().volume)} playing {o.GetComponent<AudioSource>().isPlaying}";
-            if (o.GetComponent<Rigidbody2D>() != null)
-                line += $" rotation {F(o.GetComponent<Rigidbody2D>().rotation)} angularVelocity {F(o.GetComponent<Rigidbody2D>().angularVelocity)}";
-            if (o.GetComponent<ParticleSystem>() != null)
-                line += " particles playing " + o.GetComponent<ParticleSystem>().isPlaying;
-            if (o.GetComponent<Animator>() != null)
-                line += " rain " + F(o.GetComponent<Animator>().GetFloat("rain"));
+            if (o.GetComponent<_scrBiome>() is _scrBiome biome)
+                line += " humidity " + F(biome.Umidade);
+            if (o.GetComponent<AudioSource>() is AudioSource audio)
+                line += $" volume {F(audio.volume)} playing {audio.isPlaying}";
+            if (o.GetComponent<Rigidbody2D>() is Rigidbody2D body)
+                line += $" rotation {F(body.rotation)} angularVelocity {F(body.angularVelocity)}";
+            if (o.GetComponent<ParticleSystem>() is ParticleSystem particles)
+                line += " particles playing " + particles.isPlaying;
+            if (o.GetComponent<Animator>() is Animator animator)
+                line += " rain " + F(animator.GetFloat("rain"));
             Console.WriteLine(line);
         }
         Console.WriteLine($"  statics: Umidade {F(PlayerMovement.Umidade)} BiomaMusic {_scrMusic.BiomaMusic} hour {F(_scrSky.hour)} day {F(_scrSky.day)}"
