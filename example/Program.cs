@@ -104,7 +104,7 @@ public static class Program
         foreach (_scrBiome biome in Engine.objects.Select(o => o.GetComponent<_scrBiome>()).Where(b => b != null && Under(b.StartAngle, rotation)))
         {
             biome.gameObject.SendMessage("OnTriggerStay2D", GameObject.Find("Cloud").GetComponent<Collider2D>());
-            GameObject.Find("BiomeHumidity").SendMessage("OnTriggerStay", biome.GetComponent<Collider>());
+            GameObject.Find("BiomeHumidity").SendMessage("OnTriggerStay2D", biome.GetComponent<Collider2D>());
         }
         if (Under(FireAngle, rotation) != fireUnderRain)
         {
@@ -132,7 +132,6 @@ public static class Program
             GameObject biome = Screen("Biome" + i);
             biome.tag = "_tagBiome";
             biome.AddComponent<Collider2D>();
-            biome.AddComponent<Collider>();
             _scrBiome script = biome.AddComponent<_scrBiome>();
             script.Biome = i;
             script.StartAngle = 90 + 40 * (i - 1);
@@ -152,7 +151,7 @@ public static class Program
         cloud.AddComponent<PlayerPlanetMovement>();
         new GameObject("CloudHumidity").AddComponent<_scrCloudUmidade>();
         GameObject biomeBar = new GameObject("BiomeHumidity");
-        biomeBar.AddComponent<Collider>();
+        biomeBar.AddComponent<Collider2D>();
         biomeBar.AddComponent<_scrBiomeUmidade>();
 
         GameObject rain = new GameObject("Rain");

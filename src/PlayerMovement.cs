@@ -62,7 +62,7 @@ public class PlayerMovement : MonoBehaviour
         {
             // Humidity drains 1 per physics step while Jump is held. The floor of 0 stops it going
             // negative.
-            if (Umidade > 0)
+            if (Umidade > 1)
                 Umidade -= 1f;
             else
                 Umidade = 0;

@@ -2,9 +2,9 @@ using UnityEngine;
 
 public class _scrBiomeUmidade : MonoBehaviour
 {
-    private void OnTriggerStay(Collider other)
+    private void OnTriggerStay2D(Collider2D other)
     {
-        // OnTriggerStay is the 3D callback, so it fires only for 3D colliders, not Collider2D.
+        // The biomes carry 2D colliders, so the bar takes the 2D callback.
         if (other.gameObject.tag == "_tagBiome")
         {
             float Umidade = other.GetComponent<_scrBiome>().Umidade;

@@ -28,14 +28,16 @@ public class _scrGameOver : MonoBehaviour
             else
                 gameOverA = 255;
         }
-        else
-        {
-            // The G key starts the game over.
-            if (Input.GetKeyDown(KeyCode.G))
-                gameOver = 1;
-        }
 
         alpha = (byte)(gameOverA * 1 % 256);
         SPR.color = new Color32(255, 255, 255, alpha);
+    }
+
+    void Update()
+    {
+        // The G key starts the game over. Key-down holds for one rendered frame, which may run no
+        // physics step, so it is read here.
+        if (gameOver <= 0 && Input.GetKeyDown(KeyCode.G))
+            gameOver = 1;
     }
 }

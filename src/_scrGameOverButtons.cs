@@ -24,9 +24,13 @@ public class _scrGameOverButtons : MonoBehaviour
 
         alpha = (byte)(alphaa * 1 % 256);
         SPR.color = new Color32(255, 255, 255, alpha);
+    }
 
-        // Only the first key press is recorded. After PressButtom is set, the transition fade
-        // starts and no further choice is taken.
+    void Update()
+    {
+        // Key-down holds for one rendered frame, which may run no physics step, so the keys are
+        // read here. Only the first key press is recorded. After PressButtom is set, the
+        // transition fade starts and no further choice is taken.
         if (_scrGameOver.gameOver >= 120 && PressButtom == 0)
         {
             if (Input.GetKeyDown(KeyCode.Space))

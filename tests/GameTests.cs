@@ -184,10 +184,12 @@ public class GameTests
         Play("Space");
         Play("G");
         Play("120");
-        Play("E");
+        // A rendered frame may run no physics step; the key is taken all the same.
+        Input.Hold(new[] { KeyCode.E });
+        Engine.Frame(null, 0);
         Assert.Equal(2, _scrGameOverButtons.PressButtom);
         Assert.True(Alpha("GameOverButtons") > 0);
-        Play("49");
+        Play("50");
         Assert.Equal(250, Alpha("Transition"));
         Play("");
         Assert.Equal("Tittle", Scene);

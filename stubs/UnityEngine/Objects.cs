@@ -135,8 +135,6 @@ namespace UnityEngine
         public float GetFloat(string name) { return floats.TryGetValue(name, out float value) ? value : 0; }
     }
 
-    public class Collider : Component { }
-
     public class Collider2D : Component { }
 
     [AttributeUsage(AttributeTargets.Field)]
@@ -148,10 +146,10 @@ namespace UnityEngine
         public static readonly List<GameObject> objects = new List<GameObject>();
         internal static readonly List<Object> destroyed = new List<Object>();
 
-        // One frame: Start on each MonoBehaviour not yet started, FixedUpdate on all, one physics
-        // step that turns each Rigidbody2D and hands the host's contacts on, Update on all, then
-        // destroyed objects go and a pending scene loads.
-        public static void Frame(Action contacts)
+        // One frame: Start on each MonoBehaviour not yet started; for each physics step (one unless
+        // the host says otherwise) FixedUpdate on all, turning each Rigidbody2D and handing the
+        // host's contacts on; Update on all; then destroyed objects go and a pending scene loads.
+        public static void Frame(Action contacts, int physicsSteps = 1)
         {
             List<MonoBehaviour> behaviours = objects.SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
             foreach (MonoBehaviour behaviour in behaviours.Where(b => !b.started))
@@ -159,10 +157,13 @@ namespace UnityEngine
                 behaviour.started = true;
                 behaviour.Call("Start", null);
             }
-            behaviours.ForEach(b => b.Call("FixedUpdate", null));
-            foreach (Rigidbody2D body in objects.SelectMany(o => o.components.OfType<Rigidbody2D>()))
-                body.rotation += body.angularVelocity * Time.deltaTime;
-            contacts?.Invoke();
+            for (int step = 0; step < physicsSteps; step++)
+            {
+                behaviours.ForEach(b => b.Call("FixedUpdate", null));
+                foreach (Rigidbody2D body in objects.SelectMany(o => o.components.OfType<Rigidbody2D>()))
+                    body.rotation += body.angularVelocity * Time.deltaTime;
+                contacts?.Invoke();
+            }
             behaviours.ForEach(b => b.Call("Update", null));
             objects.RemoveAll(destroyed.Contains);
             destroyed.Clear();

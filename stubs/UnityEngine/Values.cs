@@ -77,7 +77,7 @@ namespace UnityEngine
 
     public static class Time
     {
-        // Each frame of the stand-in's loop is one physics step.
+        // A frame of the stand-in's loop lasts one physics step.
         public static float deltaTime => 0.02f;
     }
 
